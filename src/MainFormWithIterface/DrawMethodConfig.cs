@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -14,7 +15,7 @@ namespace MainFormWithIterface
     {
         public static DrawMethodConfig config(this IDrawMethod method, string 族名)
         {
-            var 表 = Path.ChangeExtension(method.GetType().Assembly.Location, "csv");
+            var 表 = Path.ChangeExtension(new Uri(method.GetType().Assembly.CodeBase).LocalPath, "csv");
             var 行 = File.ReadAllLines(表).Select(l => l.Split(',')).ToArray();
             var 值 = 行.Skip(1).FirstOrDefault(v => v[0] == 族名);
             if (值 == null)
