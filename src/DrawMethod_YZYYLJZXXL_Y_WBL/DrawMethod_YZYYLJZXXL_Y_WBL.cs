@@ -222,9 +222,9 @@ namespace DrawMethod_YZYYLJZXXL_Y_WBL
                     new Point(-W11_, 0, BH2 + H3),
                     new Point(-W12_, 0, BH2),
                     new Point(W12, 0, BH2),
-                    new Point(W11_, 0, BH2 + H3),
-                    new Point(W10_, 0, H - W10 * Math.Tan(L12) - (TH + H2) / Math.Cos(L12)),
-                    new Point(W9_, 0, H - W9 * Math.Tan(L12) - TH / Math.Cos(L12))
+                    new Point(W11, 0, BH2 + H3),
+                    new Point(W10, 0, H - W10 * Math.Tan(L12) - (TH + H2) / Math.Cos(L12)),
+                    new Point(W9, 0, H - W9 * Math.Tan(L12) - TH / Math.Cos(L12))
                 };
 
                 ulong id小断面3 = CCreateObject.CreatePline(ref pts小断面3[0], pts小断面3.Length, true);

@@ -10,12 +10,16 @@ namespace DrawMethod_YZYYLJZXXL_Y_WBL.Tests
     {
         private readonly DrawMethod_YZYYLJZXXL_Y_WBL 绘制 = new DrawMethod_YZYYLJZXXL_Y_WBL();
 
-        private DrawingObject Draw(string 族名, string color, double x1, double y1, double p)
+        private class 左右不同的梁 : DrawMethod_YZYYLJZXXL_Y_WBL
+        {
+        }
+
+        private DrawingObject Draw(string 族名, string color, double x1, double y1, double p, DrawMethod_YZYYLJZXXL_Y_WBL 方法 = null)
         {
             var s = new Dictionary<string, string> { { "族名", 族名 }, { "color", color } };
             var d = new Dictionary<string, double> { { "X0", 0 }, { "Y0", 0 }, { "Z0", 0 }, { "X1", x1 }, { "Y1", y1 }, { "Z1", 0 }, { "a", 90 }, { "P", p } };
             var before = CCreateObject.Drawing.Keys.ToList();
-            绘制.DrawMethod().drawMethod(s, d, new List<ulong>());
+            (方法 ?? 绘制).DrawMethod().drawMethod(s, d, new List<ulong>());
             var left = CCreateObject.Drawing.Keys.Except(before).ToList();
             Assert.Single(left);
             return CCreateObject.Drawing[left[0]];
@@ -45,6 +49,17 @@ namespace DrawMethod_YZYYLJZXXL_Y_WBL.Tests
             Assert.All(outer[0], p => Assert.Equal(尺寸["L1"], p.X, 9));
             Assert.All(outer[1], p => Assert.Equal(30, p.X, 9));
             Assert.All(outer, section => Assert.Equal(尺寸["H"], section.Max(p => p.Z), 9));
+        }
+
+        [Fact]
+        public void Draw_GivesTheEndSmallSectionsOneShapeWhenTheRightWidthsDiffer()
+        {
+            var 空心 = Draw("YZYYLJZXXL_20_Z_Y_WBL", "Red", 20, 0, 2, new 左右不同的梁()).Operands[1].Sections;
+            for (var i = 0; i < 空心[5].Length; i++)
+            {
+                Assert.Equal(空心[5][i].Y, 空心[4][i].Y, 9);
+                Assert.Equal(空心[5][i].Z, 空心[4][i].Z, 9);
+            }
         }
 
         [Theory]
