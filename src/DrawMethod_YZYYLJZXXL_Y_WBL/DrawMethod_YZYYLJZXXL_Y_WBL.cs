@@ -51,18 +51,10 @@ namespace DrawMethod_YZYYLJZXXL_Y_WBL
                 {
                     进洞夹角 -= Math.PI;
                 }
-                else
-                {
-                    进洞夹角 -= 0;
-                }
                 double 出洞夹角 = 进洞夹角 + 纵坡度 - Math.PI / 2;
                 if ((x1 - x0) < 0)
                 {
                     出洞夹角 -= Math.PI;
-                }
-                else
-                {
-                    出洞夹角 -= 0;
                 }
 
                 double BH = ((Dictionary<string, double>)c.d)["BH"];
