@@ -67,15 +67,10 @@ namespace DrawMethod_YZYYLJZXXL_Y_WBL
                 double L1 = ((Dictionary<string, double>)c.d)["L1"];
                 double L1_ = L1 * Math.Sin(纵坡度);
                 double L2 = ((Dictionary<string, double>)c.d)["L2"];
-                double L2_ = L2 * Math.Sin(纵坡度);
                 double L3 = ((Dictionary<string, double>)c.d)["L3"];
-                double L3_ = L3 * Math.Sin(纵坡度);
                 double L5 = ((Dictionary<string, double>)c.d)["L5"];
-                double L5_ = L5 * Math.Sin(纵坡度);
                 double L6 = ((Dictionary<string, double>)c.d)["L6"];
-                double L6_ = L6 * Math.Sin(纵坡度);
                 double L4 = l长 - L1 - L2 - L3 - L5 - L6;
-                double L4_ = L4 * Math.Sin(纵坡度);
                 double L7 = 横坡度;
                 double L8 = 横坡度;
                 double L9 = 横坡度;
