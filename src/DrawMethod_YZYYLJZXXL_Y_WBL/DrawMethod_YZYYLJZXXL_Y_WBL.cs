@@ -276,8 +276,8 @@ namespace DrawMethod_YZYYLJZXXL_Y_WBL
                     Tools.AddXData(id洞分部, a.Key, a.Value.ToString());
                 }
 
-                var clr数组 = (Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Tools.SetObjectColor(id洞分部, clr数组.R, clr数组.G, clr数组.B);
+                var 颜色 = (Color)new WebColorConverter().ConvertFromString(s["color"]);
+                Tools.SetObjectColor(id洞分部, 颜色.R, 颜色.G, 颜色.B);
             });
         }
     }
